@@ -12,7 +12,7 @@ public enum Style
     /// </summary>
     SinCurve,
     /// <summary>
-    /// Changes value quickly then slows down.
+    /// Changes value slowly then speeds up.
     /// </summary>
     SlowFastCurve,
     /// <summary>

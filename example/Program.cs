@@ -109,6 +109,16 @@ public static class Program
         return statue;
     }
 
+    public static GameObject Fox()
+    {
+        var fox = Make("Fox");
+        fox.AddComponent<Rigidbody>();
+        var body = Make("Body", fox);
+        body.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
+        fox.AddComponent<Fox>().Body = body;
+        return fox;
+    }
+
     public static void Build(string scene)
     {
         roots.Clear();
@@ -200,12 +210,8 @@ public static class Program
                 map.Tiles.ForEach(tile => tile.transform.localScale = new Vector3(10, 1, 10));
                 prefabs.AddRange(map.Tiles);
 
-                var fox = Make("Fox");
+                var fox = Fox();
                 prefabs.Add(fox);
-                fox.AddComponent<Rigidbody>();
-                var body = Make("Body", fox);
-                body.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
-                fox.AddComponent<Fox>().Body = body;
                 var foxes = Add<FoxGenerator>("FoxGenerator");
                 foxes.Fox = fox;
                 foxes.Radius = 100f;

@@ -92,7 +92,7 @@ public class Fox : MonoBehaviour
                 Vector3 turn = transform.localEulerAngles;
                 // Movement follows transform.right, so the fox is turned 90 degrees after LookAt
                 // to make right point at the statue.
-                turn.y += 90;
+                turn.y -= 90;
                 transform.localEulerAngles = turn;
                 material.color = AltColor;
             }

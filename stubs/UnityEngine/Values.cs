@@ -22,7 +22,6 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
     }
 
     public struct Vector3
@@ -73,7 +72,6 @@ namespace UnityEngine
         public static Vector2Int down => new Vector2Int(0, -1);
         public static Vector2Int left => new Vector2Int(-1, 0);
         public static Vector2Int right => new Vector2Int(1, 0);
-        public override string ToString() => $"({x}, {y})";
     }
 
     /// <summary>
@@ -170,7 +168,6 @@ namespace UnityEngine
         public static Color blue => new Color(0, 0, 1);
         public static Color cyan => new Color(0, 1, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f);
-        public override string ToString() => "#" + ColorUtility.ToHtmlStringRGBA(this);
     }
 
     public static class ColorUtility

@@ -93,6 +93,7 @@ public class GameTests : GameTest
         carpets.AmountRange = new Vector2Int(2, 2);
         carpets.MinSize = carpets.MaxSize = new Vector2(3, 4);
         carpets.Parent = Make().transform;
+        carpets.Parent.localScale = new Vector3(10, 1, 10);
         var pit = Add<PitfallRotator>();
         pit.PossibleDegrees = 90;
         var picture = Add<RandomPicture>();
@@ -105,7 +106,7 @@ public class GameTests : GameTest
         Assert.Equal(4, grass.transform.childCount);
         Assert.Equal(new Vector3(205.5f, 0, -5.5f), wall.transform.localPosition);
         Assert.Equal(2, carpets.Parent.childCount);
-        Assert.Equal(new Vector3(3, 1, 4), carpets.Parent.GetChild(1).localScale);
+        Assert.Equal(new Vector3(3, 1, 4), carpets.Parent.GetChild(1).lossyScale);
         Assert.Equal(0, Math.Round(pit.transform.localEulerAngles.z) % 90);
         Assert.Same(picture.Textures[0], picture.GetComponent<Renderer>().materials[1].mainTexture);
         float height = wave.transform.localScale.y;
@@ -263,15 +264,17 @@ public class GameTests : GameTest
         furniture.gameObject.AddComponent<Rigidbody>();
         var audio = furniture.gameObject.AddComponent<AudioSource>();
         GameObject[] parts = { Make(furniture.gameObject), Make(furniture.gameObject) };
+        furniture.transform.localScale = new Vector3(2, 2, 1);
         Run(furniture);
 
         Assert.True(furniture == null);
         Assert.Null(audio.GetComponent<Rigidbody>());
         Assert.Equal(1, audio.oneShotsPlayed);
         Assert.All(parts, p => Assert.Null(p.transform.parent));
+        Assert.All(parts, p => Assert.Equal(new Vector3(2, 2, 1), p.transform.localScale));
         Assert.All(parts, p => Assert.True(p.GetComponent<Rigidbody>().velocity.magnitude > 0));
         Play(0.4f);
-        Assert.InRange(parts[0].transform.localScale.x, 0.3f, 0.9f);
+        Assert.InRange(parts[0].transform.localScale.x, 0.6f, 1.8f);
         Play(0.5f);
         Assert.All(parts, p => Assert.True(p == null));
     }

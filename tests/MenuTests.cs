@@ -381,8 +381,10 @@ public class MenuTests : GameTest
 
         Play(0.5f);
         Assert.InRange(source.volume, 0.2f, 0.3f);
-        Play(1.6f);
-        Assert.Same(music.musics[1], source.clip);
+        while (source.clip != music.musics[1])
+            Engine.Step(Frame);
+        Assert.False(source.isPlaying);
+        Play(1.1f);
         Assert.Equal(0.5f, source.volume);
         PlayerPrefs.SetFloat("MusicVolume", 0.2f);
         Engine.Step(Frame);
@@ -390,7 +392,7 @@ public class MenuTests : GameTest
 
         Play(1.5f * music.musics[1].length);
         Assert.Same(music.musics[1], source.clip);
-        Play(1.6f * music.musics[1].length);
+        Play(0.6f * music.musics[1].length);
         Assert.Same(music.musics[2], source.clip);
     }
 

@@ -95,7 +95,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
 
         /// <summary>
@@ -104,6 +103,21 @@ namespace UnityEngine
         public int oneShotsPlayed;
 
         private float playedAt = float.NegativeInfinity;
+        private AudioClip playingClip;
+
+        /// <summary>
+        /// A different clip stops the one playing; it plays on the next Play.
+        /// </summary>
+        public AudioClip clip
+        {
+            get => playingClip;
+            set
+            {
+                if (value != playingClip)
+                    playedAt = float.NegativeInfinity;
+                playingClip = value;
+            }
+        }
 
         /// <summary>
         /// From Play until the clip's length has passed.

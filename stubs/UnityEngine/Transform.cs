@@ -18,7 +18,7 @@ namespace UnityEngine
         private List<Transform> children = new List<Transform>();
 
         /// <summary>
-        /// Setting the parent keeps the world position and rotation.
+        /// Setting the parent keeps the world position, rotation and scale.
         /// </summary>
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
         public Transform root => parentTransform == null ? this : parentTransform.root;
@@ -30,6 +30,7 @@ namespace UnityEngine
         {
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
+            Vector3 worldScale = lossyScale;
             parentTransform?.children.Remove(this);
             parentTransform = value;
             value?.children.Add(this);
@@ -37,6 +38,8 @@ namespace UnityEngine
             {
                 position = worldPosition;
                 rotation = worldRotation;
+                Vector3 parentScale = value == null ? Vector3.one : value.lossyScale;
+                localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y, worldScale.z / parentScale.z);
             }
         }
 

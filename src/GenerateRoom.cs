@@ -109,7 +109,7 @@ public class GenerateRoom : MonoBehaviour
             if (Random.Range(0, Mathf.Max(1, 10 - level)) < 1)
             {
                 GameObject obj = Instantiate(WinObject);
-                obj.transform.position = new Vector3(Random.Range(perm.x * TrueSizeModifier, (perm.x + size.x * dircitonModifier.x) * TrueSizeModifier), 0, Random.Range(perm.y * TrueSizeModifier, (perm.y + size.y * dircitonModifier.y) * TrueSizeModifier));
+                obj.transform.position = new Vector3(Random.Range(perm.x * TrueSizeModifier, (perm.x + (size.x - 1) * dircitonModifier.x) * TrueSizeModifier), 0, Random.Range(perm.y * TrueSizeModifier, (perm.y + (size.y - 1) * dircitonModifier.y) * TrueSizeModifier));
 
                 Debug.Log(obj.transform.position);
 

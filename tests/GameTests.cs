@@ -44,8 +44,14 @@ public class GameTests : GameTest
         Assert.Equal(1, GenerateRoom.RoomCount);
         house.GenerateThisRoom(new Vector2Int(-20, 0), Vector2Int.left, 2);
         Assert.Null(Object.FindObjectOfType<Win>());
-        house.GenerateThisRoom(new Vector2Int(20, 0), Vector2Int.right, 8);
-        Assert.NotNull(Object.FindObjectOfType<Win>());
+        foreach (Vector2Int side in new[] { Vector2Int.left, Vector2Int.right, Vector2Int.up, Vector2Int.down })
+        {
+            house.GenerateThisRoom(new Vector2Int(side.x * 30, side.y * 30), side, 8);
+            house.GenerateThisRoom(new Vector2Int(side.x * 40 + side.y * 20, side.y * 40 + side.x * 20), side, 8);
+        }
+        Win[] statues = Object.FindObjectsOfType<Win>();
+        Assert.Equal(8, statues.Length);
+        Assert.All(statues, w => Assert.NotEqual(0, GenerateRoom.HouseMap[Mathf.RoundToInt(w.transform.position.x / 4) + 50, Mathf.RoundToInt(w.transform.position.z / 4) + 50]));
 
         GenerateRoom.RoomCount = 23;
         house.GenerateThisRoom(new Vector2Int(0, 20), Vector2Int.up);

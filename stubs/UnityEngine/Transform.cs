@@ -39,7 +39,7 @@ namespace UnityEngine
                 position = worldPosition;
                 rotation = worldRotation;
                 Vector3 parentScale = value == null ? Vector3.one : value.lossyScale;
-                localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y, worldScale.z / parentScale.z);
+                localScale = Divide(worldScale, parentScale);
             }
         }
 
@@ -52,12 +52,12 @@ namespace UnityEngine
                     localPosition = value;
                 else
                 {
-                    Vector3 scaled = Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
-                    Vector3 scale = parentTransform.lossyScale;
-                    localPosition = new Vector3(scaled.x / scale.x, scaled.y / scale.y, scaled.z / scale.z);
+                    localPosition = Divide(Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position), parentTransform.lossyScale);
                 }
             }
         }
+
+        private static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
 
         public Quaternion rotation
         {

@@ -35,6 +35,9 @@ public class GenerateRoom : MonoBehaviour
 
     private int mod => MaxMapSize / 2;
 
+    // The room number of a cell, or -1 for a cell off the map.
+    private int cell(int x, int y) => x + mod >= 0 && y + mod >= 0 && x + mod < MaxMapSize && y + mod < MaxMapSize ? HouseMap[x + mod, y + mod] : -1;
+
     private GameObject randomFloor => PossibleFloors[Random.Range(0, PossibleFloors.Count)];
     private GameObject randomWall => PossibleWalls[Random.Range(0, PossibleWalls.Count)];
 
@@ -66,8 +69,8 @@ public class GenerateRoom : MonoBehaviour
         Debug.DrawLine(new Vector3(origin.x * TrueSizeModifier, 0, origin.y * TrueSizeModifier), new Vector3((origin.x + direction.x) * TrueSizeModifier, 10, (origin.y + direction.y) * TrueSizeModifier), Color.yellow, 1f);
 
         // If the cell beyond the door is already used, nothing is built and the door opens onto
-        // the existing room.
-        if (HouseMap[origin.x + direction.x + mod, origin.y + direction.y + mod] != 0)
+        // the existing room. Nothing is built off the map either.
+        if (cell(origin.x + direction.x, origin.y + direction.y) != 0)
             return;
 
         RoomCount++;
@@ -127,7 +130,7 @@ public class GenerateRoom : MonoBehaviour
                 // Debug
                 Debug.DrawLine(new Vector3(x * TrueSizeModifier, 0, y * TrueSizeModifier), new Vector3(x * TrueSizeModifier, 5, y * TrueSizeModifier), Color.red, 1f);
                  
-                if (HouseMap[x + mod, y + mod] == 0)
+                if (cell(x, y) == 0)
                 {
                     GameObject obj;
                     // The entry cell and the cells next to the map origin always get the first
@@ -148,18 +151,21 @@ public class GenerateRoom : MonoBehaviour
         {
             for (int y = perm.y; y * dircitonModifier.y < perm.y * dircitonModifier.y + size.y; y += dircitonModifier.y)
             {
-                // Every edge facing an empty cell becomes a door or wall candidate, halfway
-                // between the two cells. Cells on the map border index outside the array.
-                if (HouseMap[x - 1 + mod, y + mod] == 0)
+                // Every edge of this room's own cells facing an empty cell or the map's edge
+                // becomes a door or wall candidate, halfway between the two cells.
+                if (cell(x, y) != RoomCount)
+                    continue;
+
+                if (cell(x - 1, y) <= 0)
                     possibleDoors.Add(new DoorData(new Vector2(x - 0.5f, y), Vector2Int.left));
 
-                if (HouseMap[x + 1 + mod, y + mod] == 0)
+                if (cell(x + 1, y) <= 0)
                     possibleDoors.Add(new DoorData(new Vector2(x + 0.5f, y), Vector2Int.right));
 
-                if (HouseMap[x + mod, y - 1 + mod] == 0)
+                if (cell(x, y - 1) <= 0)
                     possibleDoors.Add(new DoorData(new Vector2(x, y - 0.5f), Vector2Int.down));
 
-                if (HouseMap[x + mod, y + 1 + mod] == 0)
+                if (cell(x, y + 1) <= 0)
                     possibleDoors.Add(new DoorData(new Vector2(x, y + 0.5f), Vector2Int.up));
             }
         }

@@ -53,6 +53,16 @@ public class GameTests : GameTest
         Assert.Equal(8, statues.Length);
         Assert.All(statues, w => Assert.NotEqual(0, GenerateRoom.HouseMap[Mathf.RoundToInt(w.transform.position.x / 4) + 50, Mathf.RoundToInt(w.transform.position.z / 4) + 50]));
 
+        house.MinSize = new Vector2Int(4, 4);
+        house.MaxSize = new Vector2Int(5, 5);
+        house.GenerateThisRoom(new Vector2Int(10, 0), Vector2Int.right);
+        house.GenerateThisRoom(new Vector2Int(15, 2), Vector2Int.down);
+        Vector3[] edges = Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("all(Clone)")).Select(t => t.position).ToArray();
+        Assert.Equal(edges.Length, edges.Distinct().Count());
+        house.GenerateThisRoom(new Vector2Int(48, 0), Vector2Int.right);
+        Assert.Equal(4, Cells(GenerateRoom.RoomCount));
+        Assert.Equal(4, Object.FindObjectsOfType<Transform>().Count(t => t.name.EndsWith("all(Clone)") && t.position.x == 198));
+
         GenerateRoom.RoomCount = 23;
         house.GenerateThisRoom(new Vector2Int(0, 20), Vector2Int.up);
         Assert.Equal(0, PlayerPrefs.GetInt("StatTE"));

@@ -13,7 +13,7 @@ public class GameTests : GameTest
     private static void Enter(DoorGenerator door, GameObject other) => door.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
 
     [Fact]
-    public void J18_DoorBuildsTheRoomBeyondOnceAndFades()
+    public void DoorBuildsTheRoomBeyondOnceAndFades()
     {
         Load("Menu");
         Load("House");
@@ -78,7 +78,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J19_WildsMapIsLaidWithAClearCentre()
+    public void WildsMapIsLaidWithAClearCentre()
     {
         PlayerPrefs.SetFloat("WildsSize", 5);
         var map = Add<GenerateMap>();
@@ -96,7 +96,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J19_WildsDressing()
+    public void WildsDressing()
     {
         PlayerPrefs.SetFloat("WildsSize", 21);
         var grass = Add<GenerateGrass>();
@@ -131,7 +131,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J20_PlayersAreSpawnedWithTheirScreensAndBindings()
+    public void PlayersAreSpawnedWithTheirScreensAndBindings()
     {
         PlayerPrefs.SetInt("P2Controller", 1);
         GameObject[] players = Spawn(3);
@@ -146,7 +146,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J21_EachPlayerMovesFromItsOwnInput()
+    public void EachPlayerMovesFromItsOwnInput()
     {
         GameObject[] players = Spawn(2);
         Input.SetAxis("Vertical1", 1);
@@ -164,7 +164,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J22_CompassPointsToTheStatue()
+    public void CompassPointsToTheStatue()
     {
         GameObject player = Spawn(1)[0];
         Transform compass = player.GetComponentInChildren<Compass>().transform;
@@ -189,7 +189,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J23_EnemyChasesTheNearestPlayerInRange()
+    public void EnemyChasesTheNearestPlayerInRange()
     {
         PlayerPrefs.SetFloat("Difficulty", 2);
         PlayerPrefs.SetFloat("SFXVolume", 1);
@@ -221,7 +221,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J24_ChairHopsOnceSettledAndContactRearmsIt()
+    public void ChairHopsOnceSettledAndContactRearmsIt()
     {
         GameObject player = Target(0, 3);
         ChairAI chair = Chair();
@@ -241,7 +241,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J25_BookFliesStraightTurnsAndFlapsWithSound()
+    public void BookFliesStraightTurnsAndFlapsWithSound()
     {
         GameObject player = Target(0, 3);
         var book = Add<FlyingBookAI>();
@@ -269,7 +269,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J26_FurnitureBreaksAndPartsShrinkAway()
+    public void FurnitureBreaksAndPartsShrinkAway()
     {
         Target(0, 1);
         var furniture = Add<BreakAI>();
@@ -296,7 +296,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J27_PictureReachesOutAndPullsBack()
+    public void PictureReachesOutAndPullsBack()
     {
         GameObject player = Target(0, 1);
         var picture = Add<PictureAI>();
@@ -314,7 +314,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J28_FoxesFoodAndFeeding()
+    public void FoxesFoodAndFeeding()
     {
         PlayerPrefs.SetFloat("FoxCount", 10);
         GameObject player = Spawn(1)[0];
@@ -375,7 +375,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J29_TouchingTheStatueWins()
+    public void TouchingTheStatueWins()
     {
         Load("Menu");
         GameObject[] players = Spawn(2);
@@ -396,7 +396,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J30_UiEffects()
+    public void UiEffects()
     {
         var scroll = Add<AnimateUI>();
         scroll.Speed = 0.5f;

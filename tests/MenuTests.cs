@@ -9,7 +9,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J0_StartPlaysEachModeToAWin()
+    public void StartPlaysEachModeToAWin()
     {
         foreach (string mode in new[] { "0", "1" })
         {
@@ -22,7 +22,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J1_FirstRunDefaultsAreWrittenOnce()
+    public void FirstRunDefaultsAreWrittenOnce()
     {
         Run(Add<InitPlayerPrefs>());
         Assert.Equal(1, PlayerPrefs.GetInt("UseFoxes"));
@@ -42,7 +42,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_VolumeSliderShowsAndSavesInPercent()
+    public void VolumeSliderShowsAndSavesInPercent()
     {
         PlayerPrefs.SetFloat("MusicVolume", 0.5f);
         var volume = Add<VolumeSlider>();
@@ -61,7 +61,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_SetIntPrefSetsOrSwitches()
+    public void SetIntPrefSetsOrSwitches()
     {
         PlayerPrefs.SetInt("UseFoxes", 1);
         var button = Add<SetIntPref>();
@@ -89,7 +89,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_ModeDropdownShowsSavesAndSetsMode()
+    public void ModeDropdownShowsSavesAndSetsMode()
     {
         PlayerPrefs.SetInt("PlayMode", 1);
         Load("Menu");
@@ -105,7 +105,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_SavedPlayerNameIsUsedInGame()
+    public void SavedPlayerNameIsUsedInGame()
     {
         PlayerPrefs.SetString("PlayerName1", "Bo");
         var name = Add<ChangePlayerPref>();
@@ -123,7 +123,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_EnemyToggledOffIsLeftOut()
+    public void EnemyToggledOffIsLeftOut()
     {
         var toggle = Add<EnemyToggle>();
         toggle.ModeID = 1;
@@ -160,7 +160,7 @@ public class MenuTests : GameTest
     }).ToArray();
 
     [Fact]
-    public void J7_MusicTogglesEditTheModeList()
+    public void MusicTogglesEditTheModeList()
     {
         PlayerPrefs.SetString("Musics0", "0;2");
         Load("Menu");
@@ -183,7 +183,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_PlayerButtonShowsThatManyPlayers()
+    public void PlayerButtonShowsThatManyPlayers()
     {
         var players = Add<NumPlayersController>();
         players.Players = Enumerable.Range(0, 4).Select(i => new PlayerSelectionParts { Parts = new List<GameObject> { Make(players.gameObject) } }).ToList();
@@ -224,7 +224,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_ChosenColourIsSavedAndWornInGame()
+    public void ChosenColourIsSavedAndWornInGame()
     {
         var (pallete, swatch, random) = Pallete();
         SelectPlayerColor button = PlayerColor(pallete, 2);
@@ -264,7 +264,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_ControlsShowKeysOfEachShownPlayer()
+    public void ControlsShowKeysOfEachShownPlayer()
     {
         PlayerPrefs.SetInt("NumberOfPlayers", 3);
         PlayerPrefs.SetInt("P2Controller", 1);
@@ -297,7 +297,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J11_SelectSlidesToTheModeMenuAndCancelSlidesBack()
+    public void SelectSlidesToTheModeMenuAndCancelSlidesBack()
     {
         PlayerPrefs.SetInt("PlayMode", 1);
         PlayerPrefs.SetInt("UnlockedNewFeature", 1);
@@ -324,7 +324,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J12_PanelsScenesAndQuit()
+    public void PanelsScenesAndQuit()
     {
         var panels = Add<SwitchPanel>();
         panels.This = Make(panels.gameObject);
@@ -357,7 +357,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J13_MusicFadesBetweenTracksOfTheMode()
+    public void MusicFadesBetweenTracksOfTheMode()
     {
         PlayerPrefs.SetString("Musics1", "1;2");
         Load("Menu");
@@ -397,7 +397,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J14_AchievementPopsUpOnceAndFeaturesUnlock()
+    public void AchievementPopsUpOnceAndFeaturesUnlock()
     {
         Load("Menu");
         AchievementUIController achievements = AchievementUIController.Instance;
@@ -449,7 +449,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J15_AchievementsScreenShowsUnlockedSlots()
+    public void AchievementsScreenShowsUnlockedSlots()
     {
         Load("Menu");
         PlayerPrefs.SetInt("Ach3", 1);
@@ -475,7 +475,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J16_LockedFeatureIsGreyedAndLocked()
+    public void LockedFeatureIsGreyedAndLocked()
     {
         Load("Menu");
         var locked = Add<FeatureLocked>();
@@ -503,7 +503,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J17_TutorialGoesForGood()
+    public void TutorialGoesForGood()
     {
         var tutorial = Add<OneTimeTutorial>();
         Run(tutorial);

@@ -34,9 +34,9 @@ public class CarpetGenerator : MonoBehaviour
             // the carpet moves to Parent.
             temp.transform.parent = transform;
             if (SwitchZY)
-                temp.transform.localPosition = new Vector3(Random.Range(-PosModifier.x, PosModifier.x), Random.Range(-PosModifier.y, PosModifier.y), 0) / ((float)i + 1f);
+                temp.transform.localPosition = new Vector3(Random.Range(-PosModifier.x, PosModifier.x), Random.Range(-PosModifier.y, PosModifier.y), 0) / (i + 1f);
             else
-                temp.transform.localPosition = new Vector3(Random.Range(-PosModifier.x, PosModifier.x), 0, Random.Range(-PosModifier.y, PosModifier.y)) / ((float)i + 1f);
+                temp.transform.localPosition = new Vector3(Random.Range(-PosModifier.x, PosModifier.x), 0, Random.Range(-PosModifier.y, PosModifier.y)) / (i + 1f);
             // Adds the prefab's height to the world position so the carpet sits at the same level
             // as the template.
             temp.transform.position += new Vector3(0, Carpet.transform.position.y, 0);

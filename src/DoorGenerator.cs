@@ -23,7 +23,7 @@ public class DoorGenerator : MonoBehaviour
         }
 
         Fade fade = gameObject.AddComponent<Fade>();
-        fade.expand = fade;
+        fade.expand = true;
         // Above normal difficulty the door fades faster.
         fade.speed = (PlayerPrefs.GetFloat("Difficulty", 1f) > 1f ? 5 : 2);
         Destroy(this);

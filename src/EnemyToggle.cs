@@ -10,7 +10,7 @@ public class EnemyToggle : MonoBehaviour
     private void Start()
     {
         // Key is "mode:enemy". A missing key counts as enabled.
-        Toggle.isOn = PlayerPrefs.GetInt(ModeID + ":" + EnemyID, 1) == 1 ? true : false;
+        Toggle.isOn = PlayerPrefs.GetInt(ModeID + ":" + EnemyID, 1) == 1;
     }
 
     public void ToggleAction()

@@ -49,7 +49,7 @@ public class Fox : MonoBehaviour
         var win = FindObjectOfType<Win>().gameObject;
 
         // The statue position is cached once, so it is never updated if the statue moves.
-        winPos = new Vector3(win.transform.position.x, win.transform.position.y, win.transform.position.z);
+        winPos = win.transform.position;
 
         // Tints the second material on the body; the model needs at least two materials.
         material = Body.GetComponent<MeshRenderer>().materials[1];

@@ -45,7 +45,7 @@ public class GenerateRoom : MonoBehaviour
     {
         // Index 0 is always kept. Floor i depends on unlock key i/2, so floors 2 and 3 share one
         // key.
-        for (int i = 1, Length = PossibleFloors.Count; i < Length; i++)
+        for (int i = 1; i < PossibleFloors.Count; i++)
         {
             if (PlayerPrefs.GetInt("0:" + (i / 2), 1) != 1)
                 PossibleFloors[i] = null;
@@ -194,7 +194,7 @@ public class GenerateRoom : MonoBehaviour
         // Every candidate left over is closed with a wall.
         foreach (DoorData pos in possibleDoors)
         {
-            GameObject wall = Instantiate(PossibleWalls[Random.Range(0, PossibleWalls.Count)], new Vector3(pos.Pos.x, 0.25f, pos.Pos.y) * TrueSizeModifier, Quaternion.Euler(0f, ((int)pos.Pos.y != pos.Pos.y ? 90 : 0), 0f));
+            GameObject wall = Instantiate(randomWall, new Vector3(pos.Pos.x, 0.25f, pos.Pos.y) * TrueSizeModifier, Quaternion.Euler(0f, ((int)pos.Pos.y != pos.Pos.y ? 90 : 0), 0f));
             wall.SetActive(true);
         }
     }

@@ -154,21 +154,21 @@ public class AchievementUIController : MonoBehaviour
         // Unlocks one feature per call when either games or achievements reach the next threshold.
         // Counts are then set to exactly that threshold, so surplus progress is dropped and the
         // other counter may move back down.
-        int count = PlayerPrefs.GetInt("FeatureCount");
-        if (PlayerPrefs.GetInt("NumGames") >= (count + 1) * GameCountTarget 
-            || PlayerPrefs.GetInt("AchievmentCount") >= (count + 1) * AchievementCountTarget)
+        int featureCount = PlayerPrefs.GetInt("FeatureCount");
+        if (PlayerPrefs.GetInt("NumGames") >= (featureCount + 1) * GameCountTarget 
+            || PlayerPrefs.GetInt("AchievmentCount") >= (featureCount + 1) * AchievementCountTarget)
         {
-            PlayerPrefs.SetInt("FeatureCount", count + 1);
-            PlayerPrefs.SetInt("NumGames", (count + 1) * GameCountTarget);
-            PlayerPrefs.SetInt("AchievmentCount", (count + 1) * AchievementCountTarget);
+            PlayerPrefs.SetInt("FeatureCount", featureCount + 1);
+            PlayerPrefs.SetInt("NumGames", (featureCount + 1) * GameCountTarget);
+            PlayerPrefs.SetInt("AchievmentCount", (featureCount + 1) * AchievementCountTarget);
 
             // FeatureS and SettingFeature are indexed by the new feature number, so each list
             // needs an entry for every feature that can unlock.
-            if (FeatureS[count + 1] != "")
-                Show(FeatureUnlockIcon, "Feature unlocked!\r\n" + FeatureS[count + 1]);
+            if (FeatureS[featureCount + 1] != "")
+                Show(FeatureUnlockIcon, "Feature unlocked!\r\n" + FeatureS[featureCount + 1]);
 
             // Features flagged as settings raise a saved flag for other code to read.
-            if (SettingFeature[count + 1])
+            if (SettingFeature[featureCount + 1])
                 PlayerPrefs.SetInt("UnlockedNewFeature", 1);
         }
     }

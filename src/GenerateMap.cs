@@ -169,12 +169,12 @@ public class GenerateMap : MonoBehaviour
     /// <summary>
     /// Generates a 2D array using datapoints.
     /// </summary>
-    /// <param name="precentage">The percentage chance that the sample will be a wall.</param>
+    /// <param name="percentage">The percentage chance that the sample will be a wall.</param>
     /// <param name="sizeX">The X axis size of the map.</param>
     /// <param name="sizeY">The Y axis size of the map.</param>
     /// <param name="options">The amount of different prefabs to choose from</param>
     /// <returns></returns>
-    private int[,] generateCave(float precentage, int sizeX, int sizeY, int options)
+    private int[,] generateCave(float percentage, int sizeX, int sizeY, int options)
     {
         int[,] walls = new int[sizeX, sizeY];
 
@@ -193,7 +193,7 @@ public class GenerateMap : MonoBehaviour
         {
             for (int j = 0; j < sizeY; j++)
             {
-                walls[i, j] = countAdjected(walls, i, j, sizeX, sizeY, options);
+                walls[i, j] = countAdjacent(walls, i, j, sizeX, sizeY, options);
             }
         }
 
@@ -210,7 +210,7 @@ public class GenerateMap : MonoBehaviour
     /// <param name="sizeY">The y axis size of the map.</param>
     /// <param name="options">The amount of different prefabs to choose from</param>
     /// <returns></returns>
-    private int countAdjected(int[,] walls, int i1, int j1, int sizeX, int sizeY, int options)
+    private int countAdjacent(int[,] walls, int i1, int j1, int sizeX, int sizeY, int options)
     {
         // Counts each tile type over the 3 by 3 neighbourhood, including the cell itself.
         int[] holder = new int[options];

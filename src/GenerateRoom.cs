@@ -85,22 +85,22 @@ public class GenerateRoom : MonoBehaviour
             y = Random.Range(MinSize.y, MaxSize.y)
         };
 
-        Vector2Int perm = Vector2Int.zero;
+        Vector2Int corner = Vector2Int.zero;
         // The new room starts in the cell past the door and is centred sideways on it. For size.y
         // 4 through a right door it covers y from origin.y - 2 to origin.y + 1.
         if (direction.x != 0)
-            perm = new Vector2Int(origin.x + direction.x, origin.y - size.y / 2);
+            corner = new Vector2Int(origin.x + direction.x, origin.y - size.y / 2);
         else if (direction.y != 0)
-            perm = new Vector2Int(origin.x - size.x / 2, origin.y + direction.y);
-        else perm = new Vector2Int(origin.x - size.x / 2, origin.y - size.y / 2);
+            corner = new Vector2Int(origin.x - size.x / 2, origin.y + direction.y);
+        else corner = new Vector2Int(origin.x - size.x / 2, origin.y - size.y / 2);
 
         // Debug
-        Debug.DrawLine(new Vector3(perm.x * TrueSizeModifier, 0, perm.y * TrueSizeModifier), new Vector3(perm.x * TrueSizeModifier, 7, perm.y * TrueSizeModifier), Color.blue, 1f);
+        Debug.DrawLine(new Vector3(corner.x * TrueSizeModifier, 0, corner.y * TrueSizeModifier), new Vector3(corner.x * TrueSizeModifier, 7, corner.y * TrueSizeModifier), Color.blue, 1f);
 
         List<DoorData> possibleDoors = new List<DoorData>();
         // Sign(0.5 + d) gives -1 only for a negative direction, so rooms through left or down
         // doors grow the other way along that axis.
-        Vector2Int dircitonModifier = new Vector2Int((int)Mathf.Sign(0.5f + direction.x), (int)Mathf.Sign(0.5f + direction.y));
+        Vector2Int directionModifier = new Vector2Int((int)Mathf.Sign(0.5f + direction.x), (int)Mathf.Sign(0.5f + direction.y));
 
         // Winobject;
         Debug.Log("Level: " + level);
@@ -112,7 +112,7 @@ public class GenerateRoom : MonoBehaviour
             if (Random.Range(0, Mathf.Max(1, 10 - level)) < 1)
             {
                 GameObject obj = Instantiate(WinObject);
-                obj.transform.position = new Vector3(Random.Range(perm.x * TrueSizeModifier, (perm.x + (size.x - 1) * dircitonModifier.x) * TrueSizeModifier), 0, Random.Range(perm.y * TrueSizeModifier, (perm.y + (size.y - 1) * dircitonModifier.y) * TrueSizeModifier));
+                obj.transform.position = new Vector3(Random.Range(corner.x * TrueSizeModifier, (corner.x + (size.x - 1) * directionModifier.x) * TrueSizeModifier), 0, Random.Range(corner.y * TrueSizeModifier, (corner.y + (size.y - 1) * directionModifier.y) * TrueSizeModifier));
 
                 Debug.Log(obj.transform.position);
 
@@ -123,9 +123,9 @@ public class GenerateRoom : MonoBehaviour
 
         // Multiplying by the sign lets one condition handle both growth directions; cells already
         // taken by older rooms are skipped, so rooms never overlap.
-        for (int x = perm.x; x * dircitonModifier.x < perm.x * dircitonModifier.x + size.x; x += dircitonModifier.x)
+        for (int x = corner.x; x * directionModifier.x < corner.x * directionModifier.x + size.x; x += directionModifier.x)
         {
-            for (int y = perm.y; y * dircitonModifier.y < perm.y * dircitonModifier.y + size.y; y += dircitonModifier.y)
+            for (int y = corner.y; y * directionModifier.y < corner.y * directionModifier.y + size.y; y += directionModifier.y)
             {
                 // Debug
                 Debug.DrawLine(new Vector3(x * TrueSizeModifier, 0, y * TrueSizeModifier), new Vector3(x * TrueSizeModifier, 5, y * TrueSizeModifier), Color.red, 1f);
@@ -147,9 +147,9 @@ public class GenerateRoom : MonoBehaviour
         }
 
         // Search and save possible doors
-        for (int x = perm.x; x * dircitonModifier.x < perm.x * dircitonModifier.x + size.x; x += dircitonModifier.x)
+        for (int x = corner.x; x * directionModifier.x < corner.x * directionModifier.x + size.x; x += directionModifier.x)
         {
-            for (int y = perm.y; y * dircitonModifier.y < perm.y * dircitonModifier.y + size.y; y += dircitonModifier.y)
+            for (int y = corner.y; y * directionModifier.y < corner.y * directionModifier.y + size.y; y += directionModifier.y)
             {
                 // Every edge of this room's own cells facing an empty cell or the map's edge
                 // becomes a door or wall candidate, halfway between the two cells.
@@ -171,8 +171,8 @@ public class GenerateRoom : MonoBehaviour
         }
 
         // Doors generation
-        int amout = Random.Range(Mathf.Min(1, possibleDoors.Count), possibleDoors.Count / 3);
-        for (int i = 0; i < amout; i++)
+        int amount = Random.Range(Mathf.Min(1, possibleDoors.Count), possibleDoors.Count / 3);
+        for (int i = 0; i < amount; i++)
         {
             DoorData pos = possibleDoors[Random.Range(0, possibleDoors.Count)];
             possibleDoors.Remove(pos);

@@ -23,14 +23,14 @@ public class ShowMeshBounds : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        CalcPositons();
+        CalcPositions();
         DrawBox();
     }
 
     /// <summary>
     /// Calculates the location of surrounding points to create the mesh bounds.
     /// </summary>
-    private void CalcPositons()
+    private void CalcPositions()
     {
         Bounds b;
         // Uses the collider's world-space bounds, not the mesh; with no collider the corners keep

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class VolumeSlider : MonoBehaviour
 {
     /// <summary>
-    /// The type of sound to be changed, used along with the suffixed VolumeSring. Typically SFX or BGM.
+    /// The type of sound to be changed, used along with the suffixed VolumeString. Typically SFX or BGM.
     /// </summary>
     public string SoundType; 
     public string VolumeString = "Volume"; // The string to be appended to SoundType to define a pref
